@@ -1,0 +1,201 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using System.Threading.Tasks;
+
+namespace WordTools_2010
+{
+    /// <summary>
+    /// Dialog that selects the paragraph of every figure caption from startPage to the end of the
+    /// active document.
+    /// </summary>
+    public class SelectImageCaptionForm : Form
+    {
+        private int startPage;
+
+        private IContainer components;
+        private Label LoadinLabel;
+        private ProgressBar progressBar;
+        private Label PromptLabel;
+        private Button button1;
+        private PictureBox pictureBox;
+
+        public SelectImageCaptionForm()
+        {
+            InitializeComponent();
+            LoadinLabel.Visible = false;
+        }
+
+        public void SetStartPage(int startPage)
+        {
+            this.startPage = startPage;
+        }
+
+        private async void button1_Click(object sender, EventArgs e)
+        {
+            this.Enabled = false;
+            //设定进度条表现形式，
+            this.progressBar.Style = ProgressBarStyle.Marquee;                     //Marquee表现为滚动 
+            //滚动速度
+            this.progressBar.MarqueeAnimationSpeed = 30;                           //滚动速度
+            //显示加载提示
+            this.pictureBox.Visible = false;
+            this.PromptLabel.Visible = false;
+            this.LoadinLabel.Visible = true;
+
+
+            var doc = Globals.ThisAddIn.Application.ActiveDocument;
+            object Unit = Microsoft.Office.Interop.Word.WdGoToItem.wdGoToPage;//定位种类：页
+            object Direction = Microsoft.Office.Interop.Word.WdGoToDirection.wdGoToFirst;//从第一页起算
+            object move = startPage;//目标页
+            object targetPagePar = System.Reflection.Missing.Value;
+            // Found on the UI thread before the scan; only fields whose paragraph starts at or
+            // after this point are taken.
+            var startRange = doc.GoTo(ref Unit, ref Direction, ref move, ref targetPagePar);
+            var app = Globals.ThisAddIn.Application;
+            // Off during the scan; the finally block turns it back on.
+            app.ScreenUpdating = false;
+            int imageCaptionCount = 0;
+
+            object missing = Microsoft.Office.Interop.Word.WdEditorType.wdEditorEveryone;
+            // Removes existing editable ranges so that only caption paragraphs end up selected.
+            doc.DeleteAllEditableRanges(ref missing);
+
+            await Task.Run(() =>
+            {
+                try
+                {
+                    foreach (Microsoft.Office.Interop.Word.Field item in doc.Fields) {
+                        if (item.Type == Microsoft.Office.Interop.Word.WdFieldType.wdFieldSequence) {
+                            if (item.Code.Paragraphs[1].Range.Start >= startRange.Start) {
+                                var FieldContent = item.Code.Text.Trim();
+
+                                // Only sequence fields with the 图 label count as figure captions;
+                                // other SEQ labels are skipped.
+                                if (FieldContent.StartsWith("SEQ 图"))
+                                {
+                                    Microsoft.Office.Interop.Word.Range rag = item.Code;
+                                    Microsoft.Office.Interop.Word.Paragraph paragraph = rag.Paragraphs[1];
+                                    // Adding the everyone editor marks this caption paragraph for
+                                    // the selection made in finally.
+                                    var eds_missing = paragraph.Range.Editors;
+                                    missing = Microsoft.Office.Interop.Word.WdEditorType.wdEditorEveryone;
+                                    eds_missing.Add(ref missing);
+                                    imageCaptionCount++;
+                                }
+                            }
+                        }
+                    }
+                }
+                finally {
+
+                    //选中文档中所有的编辑区域  wdEditorEveryone 为选择范围         
+                    missing = Microsoft.Office.Interop.Word.WdEditorType.wdEditorEveryone;
+                    // In finally, so selecting, removing the marks and restoring screen updating
+                    // happen even if the loop throws. The select must come before the delete.
+                    doc.SelectAllEditableRanges(ref missing);
+
+                    //删除全部的编辑区域
+                    missing = Microsoft.Office.Interop.Word.WdEditorType.wdEditorEveryone;
+                    doc.DeleteAllEditableRanges(ref missing);
+                    app.ScreenUpdating = true;
+                } 
+
+            });
+
+            MessageBox.Show(String.Format("已选中工作区内{0}个图片题注！", imageCaptionCount), "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            this.Close();
+
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            ComponentResourceManager resources = new ComponentResourceManager(typeof(SelectImageCaptionForm));
+            this.LoadinLabel = new Label();
+            this.progressBar = new ProgressBar();
+            this.PromptLabel = new Label();
+            this.button1 = new Button();
+            this.pictureBox = new PictureBox();
+            ((ISupportInitialize)(this.pictureBox)).BeginInit();
+            this.SuspendLayout();
+            // 
+            // LoadinLabel
+            // 
+            this.LoadinLabel.AutoSize = true;
+            this.LoadinLabel.Font = new Font("微软雅黑", 20F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(134)));
+            this.LoadinLabel.Location = new Point(153, 50);
+            this.LoadinLabel.Name = "LoadinLabel";
+            this.LoadinLabel.Size = new Size(192, 52);
+            this.LoadinLabel.TabIndex = 0;
+            this.LoadinLabel.Text = "加载中·····";
+            // 
+            // progressBar
+            // 
+            this.progressBar.Location = new Point(-1, 201);
+            this.progressBar.Name = "progressBar";
+            this.progressBar.Size = new Size(500, 13);
+            this.progressBar.TabIndex = 20;
+            // 
+            // PromptLabel
+            // 
+            this.PromptLabel.AutoSize = true;
+            this.PromptLabel.Font = new Font("微软雅黑", 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(134)));
+            this.PromptLabel.Location = new Point(73, 50);
+            this.PromptLabel.Name = "PromptLabel";
+            this.PromptLabel.Size = new Size(424, 24);
+            this.PromptLabel.TabIndex = 25;
+            this.PromptLabel.Text = "您接下来的操作，将选中工作区内所有图片的题注！";
+            // 
+            // button1
+            // 
+            this.button1.Location = new Point(187, 161);
+            this.button1.Name = "button1";
+            this.button1.Size = new Size(125, 35);
+            this.button1.TabIndex = 22;
+            this.button1.Text = "确定";
+            this.button1.UseVisualStyleBackColor = true;
+            this.button1.Click += new EventHandler(this.button1_Click);
+            // 
+            // pictureBox
+            // 
+            this.pictureBox.Image = ((Image)(resources.GetObject("pictureBox.Image")));
+            this.pictureBox.InitialImage = null;
+            this.pictureBox.Location = new Point(12, 29);
+            this.pictureBox.Name = "pictureBox";
+            this.pictureBox.Size = new Size(60, 60);
+            this.pictureBox.SizeMode = PictureBoxSizeMode.StretchImage;
+            this.pictureBox.TabIndex = 23;
+            this.pictureBox.TabStop = false;
+            // 
+            // SelectImageCaptionForm
+            // 
+            this.AutoScaleDimensions = new SizeF(9F, 18F);
+            this.AutoScaleMode = AutoScaleMode.Font;
+            this.ClientSize = new Size(498, 214);
+            this.Controls.Add(this.pictureBox);
+            this.Controls.Add(this.button1);
+            this.Controls.Add(this.PromptLabel);
+            this.Controls.Add(this.progressBar);
+            this.Controls.Add(this.LoadinLabel);
+            this.FormBorderStyle = FormBorderStyle.FixedSingle;
+            this.Icon = ((Icon)(resources.GetObject("$this.Icon")));
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.Name = "SelectImageCaptionForm";
+            this.Text = "确认操作";
+            ((ISupportInitialize)(this.pictureBox)).EndInit();
+            this.ResumeLayout(false);
+            this.PerformLayout();
+        }
+    }
+}

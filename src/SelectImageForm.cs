@@ -1,0 +1,214 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using System.Threading.Tasks;
+
+namespace WordTools_2010
+{
+    /// <summary>
+    /// Dialog that selects every paragraph holding only one inline image, from startPage to the end
+    /// of the active document.
+    /// </summary>
+    public class SelectImageForm : Form
+    {
+        /// <summary>
+        /// Target page for GoTo; set through SetStartPage before the button is clicked.
+        /// </summary>
+        private int startPage;
+
+        private IContainer components;
+        private Label LoadinLabel;
+        private ProgressBar progressBar;
+        private Label PromptLabel;
+        private Button button1;
+        private PictureBox pictureBox;
+
+        public SelectImageForm()
+        {
+            InitializeComponent();
+            LoadinLabel.Visible = false;
+        }
+
+        public void SetStartPage(int startPage)
+        {
+            this.startPage = startPage;
+        }
+
+        /// <summary>
+        /// True when the trimmed paragraph text is one character and the paragraph holds exactly
+        /// one inline shape. Any COM error counts as false.
+        /// </summary>
+        public bool IsSingleLineImageParagraph(Microsoft.Office.Interop.Word.Paragraph para)
+        {
+            try
+            {
+                if (para.Range.Text.Trim().Length == 1 && para.Range.InlineShapes.Count == 1)
+                {
+                    return true;
+                }
+                return false;
+            }
+            catch
+            {
+                return false;
+            }
+        }
+
+        private async void button1_Click(object sender, EventArgs e)
+        {
+            // Disabled so a second click cannot start another run.
+            this.Enabled = false;
+            //设定进度条表现形式，
+            this.progressBar.Style = ProgressBarStyle.Marquee;                     //Marquee表现为滚动 
+            //滚动速度
+            this.progressBar.MarqueeAnimationSpeed = 30;                           //滚动速度
+            //显示加载提示
+            this.pictureBox.Visible = false;
+            this.PromptLabel.Visible = false;
+            this.LoadinLabel.Visible = true;
+            await Task.Run(() =>
+            {
+
+                int count = 0;
+
+                     
+                var doc = Globals.ThisAddIn.Application.ActiveDocument;
+                object Unit = Microsoft.Office.Interop.Word.WdGoToItem.wdGoToPage;//定位种类：页
+                object Direction = Microsoft.Office.Interop.Word.WdGoToDirection.wdGoToFirst;//从第一页起算
+                object move = startPage;//目标页
+                object targetPagePar = System.Reflection.Missing.Value;
+                // Counting from the first page, this is the start of page startPage; shapes before
+                // it are skipped.
+                var startRange = doc.GoTo(ref Unit, ref Direction, ref move, ref targetPagePar);
+
+                object missing = Microsoft.Office.Interop.Word.WdEditorType.wdEditorEveryone;
+                // Removes editable ranges already in the document so that only the paragraphs
+                // marked below get selected.
+                doc.DeleteAllEditableRanges(ref missing); 
+
+                try
+                {
+                    foreach (Microsoft.Office.Interop.Word.InlineShape iShape in doc.InlineShapes)
+                    {
+                        var paragraph = iShape.Range.Paragraphs[1];
+
+                        if (IsSingleLineImageParagraph(paragraph)) {
+                            if (iShape.Range.Start >= startRange.Start){
+                                // Marking the paragraph editable for everyone adds it to the
+                                // selection built after the loop.
+                                var eds_missing = paragraph.Range.Editors;
+                                missing = Microsoft.Office.Interop.Word.WdEditorType.wdEditorEveryone;
+                                eds_missing.Add(ref missing);
+                                count++;
+                            }
+                        }
+                    }
+                }
+                catch {
+                }
+                //选中文档中所有的编辑区域  wdEditorEveryone 为选择范围         
+                missing = Microsoft.Office.Interop.Word.WdEditorType.wdEditorEveryone;
+                // Must run before the delete below, which removes the ranges this selection is
+                // made from.
+                doc.SelectAllEditableRanges(ref missing);
+
+                //删除全部的编辑区域
+                missing = Microsoft.Office.Interop.Word.WdEditorType.wdEditorEveryone;
+                doc.DeleteAllEditableRanges(ref missing);
+                MessageBox.Show(String.Format("已选中工作区内{0}个单行图片！", count), "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+
+            });
+            this.Close();
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            ComponentResourceManager resources = new ComponentResourceManager(typeof(SelectImageForm));
+            this.LoadinLabel = new Label();
+            this.progressBar = new ProgressBar();
+            this.PromptLabel = new Label();
+            this.button1 = new Button();
+            this.pictureBox = new PictureBox();
+            ((ISupportInitialize)(this.pictureBox)).BeginInit();
+            this.SuspendLayout();
+            // 
+            // LoadinLabel
+            // 
+            this.LoadinLabel.AutoSize = true;
+            this.LoadinLabel.Font = new Font("微软雅黑", 20F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(134)));
+            this.LoadinLabel.Location = new Point(153, 50);
+            this.LoadinLabel.Name = "LoadinLabel";
+            this.LoadinLabel.Size = new Size(192, 52);
+            this.LoadinLabel.TabIndex = 0;
+            this.LoadinLabel.Text = "加载中·····";
+            // 
+            // progressBar
+            // 
+            this.progressBar.Location = new Point(-1, 201);
+            this.progressBar.Name = "progressBar";
+            this.progressBar.Size = new Size(500, 13);
+            this.progressBar.TabIndex = 20;
+            // 
+            // PromptLabel
+            // 
+            this.PromptLabel.AutoSize = true;
+            this.PromptLabel.Font = new Font("微软雅黑", 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(134)));
+            this.PromptLabel.Location = new Point(78, 50);
+            this.PromptLabel.Name = "PromptLabel";
+            this.PromptLabel.Size = new Size(424, 24);
+            this.PromptLabel.TabIndex = 25;
+            this.PromptLabel.Text = "您接下来的操作，将选中工作区内所有的单行图片！";
+            // 
+            // button1
+            // 
+            this.button1.Location = new Point(187, 161);
+            this.button1.Name = "button1";
+            this.button1.Size = new Size(125, 35);
+            this.button1.TabIndex = 22;
+            this.button1.Text = "确定";
+            this.button1.UseVisualStyleBackColor = true;
+            this.button1.Click += new EventHandler(this.button1_Click);
+            // 
+            // pictureBox
+            // 
+            this.pictureBox.Image = ((Image)(resources.GetObject("pictureBox.Image")));
+            this.pictureBox.InitialImage = null;
+            this.pictureBox.Location = new Point(17, 29);
+            this.pictureBox.Name = "pictureBox";
+            this.pictureBox.Size = new Size(60, 60);
+            this.pictureBox.SizeMode = PictureBoxSizeMode.StretchImage;
+            this.pictureBox.TabIndex = 23;
+            this.pictureBox.TabStop = false;
+            // 
+            // SelectImageForm
+            // 
+            this.AutoScaleDimensions = new SizeF(9F, 18F);
+            this.AutoScaleMode = AutoScaleMode.Font;
+            this.ClientSize = new Size(498, 214);
+            this.Controls.Add(this.pictureBox);
+            this.Controls.Add(this.button1);
+            this.Controls.Add(this.PromptLabel);
+            this.Controls.Add(this.progressBar);
+            this.Controls.Add(this.LoadinLabel);
+            this.FormBorderStyle = FormBorderStyle.FixedSingle;
+            this.Icon = ((Icon)(resources.GetObject("$this.Icon")));
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.Name = "SelectImageForm";
+            this.Text = "确认操作";
+            ((ISupportInitialize)(this.pictureBox)).EndInit();
+            this.ResumeLayout(false);
+            this.PerformLayout();
+        }
+    }
+}

@@ -19,6 +19,20 @@ namespace WordTools_2010
 {
     public partial class Ribbon1
     {
+        /// <summary>
+        /// 工作区起始页
+        /// </summary>
+        private int startPage = 1;
+
+        /// <summary>
+        /// 样式筛选文本，以及由它拆分出的筛选列表（为空时不筛选）
+        /// </summary>
+        private string filterValue = "";
+        private string[] filterList = new string[0];
+
+        [System.Runtime.InteropServices.DllImport("user32.dll")]
+        private static extern IntPtr FindWindow(string lpClassName, string lpWindowName);
+
         private void Ribbon1_Load(object sender, RibbonUIEventArgs e)
         {
 

@@ -1,0 +1,24 @@
+using System.Collections.Generic;
+using System.Windows.Forms;
+
+namespace WordTools_2010
+{
+    // 尚未实现的对话框（见各自的 issue）
+    public class SetWorkspaceForm : Form { public void SetFilterValue(string value) { } public string GetTextBoxValue() => ""; }
+    public class SetFilterateForm : Form { public void SetFilterValue(string filter, string startPage) { } public string[] GetTextBoxValue() => new string[2]; }
+    public class RegisterForm : Form { }
+    public class SelectTabelForm : Form { public void SetStartPage(int startPage) { } }
+    public class SelectTabelTitleForm : Form { public void SetStartPage(int startPage) { } }
+    public class SelectTabelCaptionForm : Form { public void SetStartPage(int startPage) { } }
+    public class SelectFormulaForm : Form { public void SetStartPage(int startPage) { } }
+    public class InsertSerialNumberForm : Form { public void SetStartPage(int startPage) { } }
+    public class SetTitileStyleForm : Form { public void SetWordStyles(List<string> styles, int startPage) { } }
+    public class SetTextStyleForm : Form { public void SetWordStyles(List<string> styles, int startPage) { } }
+    public class SetImageStyleForm : Form { public void SetWordStyles(List<string> styles, int startPage) { } }
+    public class SetTableStyleForm : Form { public void SetWordStyles(List<string> styles, int startPage) { } }
+    public class SetFormulaStyleForm : Form { public void SetWordStyles(List<string> styles, int startPage) { } }
+    public class SetCaptionForm : Form { public void SetWordStyles(List<string> styles, int startPage) { } }
+    public class SetTableBorderForm : Form { public void SetWordStyles(int startPage) { } }
+    public class SetCellStyeForm : Form { public void SetWordStyles(int startPage) { } }
+    public class SetImageSizeForm : Form { public void SetWordStyles(int startPage) { } }
+}

@@ -4,9 +4,6 @@ using System.Windows.Forms;
 namespace WordTools_2010
 {
     // 尚未实现的对话框（见各自的 issue）
-    public class SetWorkspaceForm : Form { public void SetFilterValue(string value) { } public string GetTextBoxValue() => ""; }
-    public class SetFilterateForm : Form { public void SetFilterValue(string filter, string startPage) { } public string[] GetTextBoxValue() => new string[2]; }
-    public class RegisterForm : Form { }
     public class SelectTabelForm : Form { public void SetStartPage(int startPage) { } }
     public class SelectTabelTitleForm : Form { public void SetStartPage(int startPage) { } }
     public class SelectTabelCaptionForm : Form { public void SetStartPage(int startPage) { } }

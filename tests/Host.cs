@@ -76,8 +76,16 @@ namespace Tests
             return messages;
         });
 
-        /// <summary>点击窗体上文字为 text 的按钮</summary>
-        public static void Press(Form form, string text) => form.Controls.OfType<Button>().Single(b => b.Text == text).PerformClick();
+        /// <summary>依次填写窗体的输入框（下拉列表选中该项），再点击文字为 button 的按钮</summary>
+        public static void Press(Form form, string button, params string[] values)
+        {
+            var inputs = form.Controls.Cast<Control>().Where(c => c is TextBox || c is ComboBox).ToList();
+            for (int i = 0; i < values.Length; i++)
+            {
+                if (inputs[i] is ComboBox list) list.SelectedItem = values[i]; else inputs[i].Text = values[i];
+            }
+            form.Controls.OfType<Button>().Single(b => b.Text == button).PerformClick();
+        }
 
         public static string Paragraph(Word.Document doc, int index) => doc.Paragraphs[index].Range.Text.TrimEnd('\r');
     }

@@ -9,11 +9,6 @@ namespace WordTools_2010
     public class SelectTabelCaptionForm : Form { public void SetStartPage(int startPage) { } }
     public class SelectFormulaForm : Form { public void SetStartPage(int startPage) { } }
     public class InsertSerialNumberForm : Form { public void SetStartPage(int startPage) { } }
-    public class SetTitileStyleForm : Form { public void SetWordStyles(List<string> styles, int startPage) { } }
-    public class SetTextStyleForm : Form { public void SetWordStyles(List<string> styles, int startPage) { } }
-    public class SetImageStyleForm : Form { public void SetWordStyles(List<string> styles, int startPage) { } }
-    public class SetTableStyleForm : Form { public void SetWordStyles(List<string> styles, int startPage) { } }
-    public class SetFormulaStyleForm : Form { public void SetWordStyles(List<string> styles, int startPage) { } }
     public class SetCaptionForm : Form { public void SetWordStyles(List<string> styles, int startPage) { } }
     public class SetTableBorderForm : Form { public void SetWordStyles(int startPage) { } }
     public class SetCellStyeForm : Form { public void SetWordStyles(int startPage) { } }

@@ -22,6 +22,7 @@ namespace Microsoft.Office.Interop.Word
     public enum WdEditorType { wdEditorEveryone = -1 }
     public enum WdFieldType { wdFieldEmpty = -1, wdFieldRef = 3, wdFieldSequence = 12 }
     public enum WdStyleType { wdStyleTypeParagraph = 1, wdStyleTypeTable = 3 }
+    public enum WdInformation { wdWithInTable = 12 }
 
     /// <summary>Word 的集合：从 1 开始编号，可枚举</summary>
     public class WordCollection<T> : IEnumerable<T>
@@ -37,6 +38,8 @@ namespace Microsoft.Office.Interop.Word
     public class InlineShapes : WordCollection<InlineShape> { internal InlineShapes(IEnumerable<InlineShape> p) : base(p) { } }
     public class Fields : WordCollection<Field> { internal Fields(IEnumerable<Field> p) : base(p) { } }
     public class Styles : WordCollection<Style> { internal Styles(IEnumerable<Style> p) : base(p) { } }
+    public class Tables : WordCollection<Table> { internal Tables(IEnumerable<Table> p) : base(p) { } }
+    public class Rows : WordCollection<Row> { internal Rows(IEnumerable<Row> p) : base(p) { } }
 
     public class Application
     {
@@ -62,25 +65,34 @@ namespace Microsoft.Office.Interop.Word
         internal readonly List<InlineShape> shapes = new List<InlineShape>();
         internal readonly List<Field> fields = new List<Field>();
         internal readonly List<Range> editable = new List<Range>();
+        internal readonly List<Table> tables = new List<Table>();
         internal readonly Selection selection;
         private readonly List<Style> styles = new[] { "正文", "标题 1", "标题 2", "标题 3", "题注" }
             .Select(n => new Style(n, WdStyleType.wdStyleTypeParagraph)).Append(new Style("普通表格", WdStyleType.wdStyleTypeTable)).ToList();
 
         internal Document(IEnumerable<string> lines)
         {
+            Table table = null;
             foreach (string line in lines)
             {
-                foreach (Match m in Regex.Matches(line, @"\{([^}]*)\}|[^{]+"))
+                bool row = line.Length > 1 && line.StartsWith("|") && line.EndsWith("|");
+                if (!row) table = null;
+                else if (table == null) tables.Add(table = new Table(this));
+                foreach (string cell in row ? line.Substring(1, line.Length - 2).Split('|') : new[] { line })
                 {
-                    string code = m.Groups[1].Value;
-                    int at = text.Length;
-                    if (!m.Groups[1].Success) text.Append(m.Value);
-                    else if (code == "图片") { text.Append('/'); shapes.Add(new InlineShape(new Range(this, at, at + 1))); }
-                    else if (code == "分页") text.Append('\f');
-                    else fields.Add(new Field(new Range(this, at, at), code));
+                    foreach (Match m in Regex.Matches(cell, @"\{([^}]*)\}|[^{]+"))
+                    {
+                        string code = m.Groups[1].Value;
+                        int at = text.Length;
+                        if (!m.Groups[1].Success) text.Append(m.Value);
+                        else if (code == "图片") { text.Append('/'); shapes.Add(new InlineShape(new Range(this, at, at + 1))); }
+                        else if (code == "分页") text.Append('\f');
+                        else fields.Add(new Field(new Range(this, at, at), code));
+                    }
+                    text.Append('\r');
+                    paragraphs.Add(new Paragraph(new Range(this, text.Length - 1, text.Length), styles[0]) { table = table, row = table?.rows ?? 0 });
                 }
-                text.Append('\r');
-                paragraphs.Add(new Paragraph(new Range(this, text.Length - 1, text.Length), styles[0]));
+                if (row) table.rows++;
             }
             selection = new Selection(new Range(this, 0, 0));
             UpdateFields();
@@ -90,6 +102,7 @@ namespace Microsoft.Office.Interop.Word
         public InlineShapes InlineShapes => new InlineShapes(shapes);
         public Fields Fields => new Fields(fields);
         public Styles Styles => new Styles(styles);
+        public Tables Tables => new Tables(tables);
         public Range Content => new Range(this, 0, text.Length);
 
         /// <summary>按页定位：返回第 Count 页开头处的空区域（页码超出时为最后一页）</summary>
@@ -165,6 +178,8 @@ namespace Microsoft.Office.Interop.Word
         public Fields Fields => new Fields(document.fields.Where(f => f.result.Start >= Start && f.result.Start < End));
         public Editors Editors => new Editors(this);
 
+        public object get_Information(WdInformation Type) => document.ParagraphAt(Start).table != null;
+
         /// <summary>段落样式：读取时为第一段的样式，设置时可给样式名或 Style</summary>
         public object Style
         {
@@ -177,8 +192,28 @@ namespace Microsoft.Office.Interop.Word
     {
         internal readonly Range mark;
         internal Style style;
+        internal Table table;
+        internal int row;
         internal Paragraph(Range mark, Style style) { this.mark = mark; this.style = style; }
         public Range Range => new Range(mark.document, mark.document.StartOf(this), mark.End);
+    }
+
+    /// <summary>表格：由各单元格的段落组成，每个单元格一段</summary>
+    public class Table
+    {
+        private readonly Document document;
+        internal int rows;
+        internal Table(Document document) { this.document = document; }
+        private IEnumerable<Paragraph> Cells => document.paragraphs.Where(p => p.table == this);
+        private Range Span(IEnumerable<Paragraph> cells) => new Range(document, cells.First().Range.Start, cells.Last().mark.End);
+        public Range Range => Span(Cells);
+        public Rows Rows => new Rows(Enumerable.Range(0, rows).Select(i => new Row(Span(Cells.Where(p => p.row == i)))));
+    }
+
+    public class Row
+    {
+        internal Row(Range range) { Range = range; }
+        public Range Range { get; }
     }
 
     public class InlineShape

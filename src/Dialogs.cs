@@ -4,10 +4,6 @@ using System.Windows.Forms;
 namespace WordTools_2010
 {
     // 尚未实现的对话框（见各自的 issue）
-    public class SelectTabelForm : Form { public void SetStartPage(int startPage) { } }
-    public class SelectTabelTitleForm : Form { public void SetStartPage(int startPage) { } }
-    public class SelectTabelCaptionForm : Form { public void SetStartPage(int startPage) { } }
-    public class SelectFormulaForm : Form { public void SetStartPage(int startPage) { } }
     public class InsertSerialNumberForm : Form { public void SetStartPage(int startPage) { } }
     public class SetCaptionForm : Form { public void SetWordStyles(List<string> styles, int startPage) { } }
     public class SetTableBorderForm : Form { public void SetWordStyles(int startPage) { } }

@@ -21,10 +21,23 @@ namespace WordTools_2010
         private Button button1;
         private PictureBox pictureBox;
 
-        public SelectImageCaptionForm()
+        /// <summary>
+        /// 题注的标签（SEQ 域的标签：图、表、公式）和它的名称
+        /// </summary>
+        private readonly string label;
+        private readonly string name;
+
+        public SelectImageCaptionForm() : this("图", "图片")
+        {
+        }
+
+        protected SelectImageCaptionForm(string label, string name)
         {
             InitializeComponent();
             LoadinLabel.Visible = false;
+            PromptLabel.Text = String.Format("您接下来的操作，将选中工作区内所有{0}的题注！", name);
+            this.label = label;
+            this.name = name;
         }
 
         public void SetStartPage(int startPage)
@@ -71,9 +84,9 @@ namespace WordTools_2010
                             if (item.Code.Paragraphs[1].Range.Start >= startRange.Start) {
                                 var FieldContent = item.Code.Text.Trim();
 
-                                // Only sequence fields with the 图 label count as figure captions;
+                                // Only sequence fields with this form's label count as its captions;
                                 // other SEQ labels are skipped.
-                                if (FieldContent.StartsWith("SEQ 图"))
+                                if (FieldContent.StartsWith("SEQ " + label))
                                 {
                                     Microsoft.Office.Interop.Word.Range rag = item.Code;
                                     Microsoft.Office.Interop.Word.Paragraph paragraph = rag.Paragraphs[1];
@@ -104,7 +117,7 @@ namespace WordTools_2010
 
             });
 
-            MessageBox.Show(String.Format("已选中工作区内{0}个图片题注！", imageCaptionCount), "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            MessageBox.Show(String.Format("已选中工作区内{0}个{1}题注！", imageCaptionCount, name), "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             this.Close();
 
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -24,10 +25,24 @@ namespace WordTools_2010
         private Button button1;
         private PictureBox pictureBox;
 
-        public SelectImageForm()
+        /// <summary>
+        /// 完成后的提示，{0} 为处理的数量
+        /// </summary>
+        private readonly string message;
+
+        public SelectImageForm() : this("您接下来的操作，将选中工作区内所有的单行图片！", "已选中工作区内{0}个单行图片！")
+        {
+        }
+
+        /// <summary>
+        /// 子类（表格等）给出自己的说明和提示
+        /// </summary>
+        protected SelectImageForm(string prompt, string message)
         {
             InitializeComponent();
             LoadinLabel.Visible = false;
+            PromptLabel.Text = prompt;
+            this.message = message;
         }
 
         public void SetStartPage(int startPage)
@@ -53,6 +68,33 @@ namespace WordTools_2010
             {
                 return false;
             }
+        }
+
+        /// <summary>
+        /// 起始页起要处理的区域：每个单行图片段落
+        /// </summary>
+        protected virtual IEnumerable<Microsoft.Office.Interop.Word.Range> SelectRanges(Microsoft.Office.Interop.Word.Document doc, Microsoft.Office.Interop.Word.Range startRange)
+        {
+            foreach (Microsoft.Office.Interop.Word.InlineShape iShape in doc.InlineShapes)
+            {
+                var paragraph = iShape.Range.Paragraphs[1];
+
+                if (IsSingleLineImageParagraph(paragraph)) {
+                    if (iShape.Range.Start >= startRange.Start){
+                        yield return paragraph.Range;
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Marking the range editable for everyone adds it to the selection built after the loop.
+        /// </summary>
+        protected virtual void Mark(Microsoft.Office.Interop.Word.Range range)
+        {
+            var eds_missing = range.Editors;
+            object missing = Microsoft.Office.Interop.Word.WdEditorType.wdEditorEveryone;
+            eds_missing.Add(ref missing);
         }
 
         private async void button1_Click(object sender, EventArgs e)
@@ -89,20 +131,10 @@ namespace WordTools_2010
 
                 try
                 {
-                    foreach (Microsoft.Office.Interop.Word.InlineShape iShape in doc.InlineShapes)
+                    foreach (Microsoft.Office.Interop.Word.Range range in SelectRanges(doc, startRange))
                     {
-                        var paragraph = iShape.Range.Paragraphs[1];
-
-                        if (IsSingleLineImageParagraph(paragraph)) {
-                            if (iShape.Range.Start >= startRange.Start){
-                                // Marking the paragraph editable for everyone adds it to the
-                                // selection built after the loop.
-                                var eds_missing = paragraph.Range.Editors;
-                                missing = Microsoft.Office.Interop.Word.WdEditorType.wdEditorEveryone;
-                                eds_missing.Add(ref missing);
-                                count++;
-                            }
-                        }
+                        Mark(range);
+                        count++;
                     }
                 }
                 catch {
@@ -116,7 +148,7 @@ namespace WordTools_2010
                 //删除全部的编辑区域
                 missing = Microsoft.Office.Interop.Word.WdEditorType.wdEditorEveryone;
                 doc.DeleteAllEditableRanges(ref missing);
-                MessageBox.Show(String.Format("已选中工作区内{0}个单行图片！", count), "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show(String.Format(message, count), "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 
             });
             this.Close();

@@ -30,6 +30,18 @@ namespace WordTools_2010
             this.startPage = startPage;
         }
 
+        /// <summary>
+        /// 起始页开头的位置
+        /// </summary>
+        protected int StartOfWorkspace(Microsoft.Office.Interop.Word.Document doc)
+        {
+            object Unit = Microsoft.Office.Interop.Word.WdGoToItem.wdGoToPage;
+            object Direction = Microsoft.Office.Interop.Word.WdGoToDirection.wdGoToFirst;
+            object move = startPage;
+            object targetPagePar = System.Reflection.Missing.Value;
+            return doc.GoTo(ref Unit, ref Direction, ref move, ref targetPagePar).Start;
+        }
+
         protected virtual void button1_Click(object sender, EventArgs e)
         {
             this.Close();

@@ -45,4 +45,47 @@ namespace WordTools_2010
             return table.Rows[1].Range;
         }
     }
+
+    /// <summary>
+    /// 表格边框：起始页起的每个表格设置单线的外框和内框
+    /// </summary>
+    public class SetTableBorderForm : SelectTabelForm
+    {
+        public SetTableBorderForm() : base("您接下来的操作，将为工作区内所有的表格设置边框！", "已为工作区内{0}个表格设置边框！")
+        {
+        }
+
+        public void SetWordStyles(int startPage)
+        {
+            SetStartPage(startPage);
+        }
+
+        protected override void Mark(Word.Range range)
+        {
+            Word.Table table = range.Tables[1];
+            table.Borders.OutsideLineStyle = Word.WdLineStyle.wdLineStyleSingle;
+            table.Borders.InsideLineStyle = Word.WdLineStyle.wdLineStyleSingle;
+        }
+    }
+
+    /// <summary>
+    /// 单元格：起始页起每个表格的单元格水平、垂直居中
+    /// </summary>
+    public class SetCellStyeForm : SelectTabelForm
+    {
+        public SetCellStyeForm() : base("您接下来的操作，将使工作区内所有表格的单元格居中！", "已使工作区内{0}个表格的单元格居中！")
+        {
+        }
+
+        public void SetWordStyles(int startPage)
+        {
+            SetStartPage(startPage);
+        }
+
+        protected override void Mark(Word.Range range)
+        {
+            range.Cells.VerticalAlignment = Word.WdCellVerticalAlignment.wdCellAlignVerticalCenter;
+            range.ParagraphFormat.Alignment = Word.WdParagraphAlignment.wdAlignParagraphCenter;
+        }
+    }
 }

@@ -29,18 +29,6 @@ namespace WordTools_2010
             this.startPage = startPage;
         }
 
-        /// <summary>
-        /// 起始页开头的位置
-        /// </summary>
-        protected int StartOfWorkspace(Word.Document doc)
-        {
-            object Unit = Word.WdGoToItem.wdGoToPage;
-            object Direction = Word.WdGoToDirection.wdGoToFirst;
-            object move = startPage;
-            object targetPagePar = System.Reflection.Missing.Value;
-            return doc.GoTo(ref Unit, ref Direction, ref move, ref targetPagePar).Start;
-        }
-
         protected override void button1_Click(object sender, EventArgs e)
         {
             if (inputs.All(list => list.Text == ""))

@@ -9,6 +9,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
+using Microsoft.Office.Core;
 
 namespace Microsoft.Office.Core
 {
@@ -23,6 +24,10 @@ namespace Microsoft.Office.Interop.Word
     public enum WdFieldType { wdFieldEmpty = -1, wdFieldRef = 3, wdFieldSequence = 12 }
     public enum WdStyleType { wdStyleTypeParagraph = 1, wdStyleTypeTable = 3 }
     public enum WdInformation { wdWithInTable = 12 }
+    public enum WdLineStyle { wdLineStyleNone = 0, wdLineStyleSingle = 1 }
+    public enum WdParagraphAlignment { wdAlignParagraphLeft = 0, wdAlignParagraphCenter = 1 }
+    public enum WdCellVerticalAlignment { wdCellAlignVerticalTop = 0, wdCellAlignVerticalCenter = 1 }
+    public enum WdCaptionPosition { wdCaptionPositionAbove = 0, wdCaptionPositionBelow = 1 }
 
     /// <summary>Word 的集合：从 1 开始编号，可枚举</summary>
     public class WordCollection<T> : IEnumerable<T>
@@ -48,6 +53,7 @@ namespace Microsoft.Office.Interop.Word
         public Document ActiveDocument { get; internal set; }
         public Selection Selection => ActiveDocument.selection;
         public bool ScreenUpdating { get; set; } = true;
+        public float CentimetersToPoints(float Centimeters) => Centimeters * 72 / 2.54f;
     }
 
     public class Documents
@@ -103,7 +109,7 @@ namespace Microsoft.Office.Interop.Word
         public Fields Fields => new Fields(fields);
         public Styles Styles => new Styles(styles);
         public Tables Tables => new Tables(tables);
-        public Range Content => new Range(this, 0, text.Length);
+        public Range Range(ref object Start, ref object End) => new Range(this, (int)Start, (int)End);
 
         /// <summary>按页定位：返回第 Count 页开头处的空区域（页码超出时为最后一页）</summary>
         public Range GoTo(ref object What, ref object Which, ref object Count, ref object Name)
@@ -127,12 +133,17 @@ namespace Microsoft.Office.Interop.Word
         /// <summary>用 value 替换 [start, end) 的文字，其后的各个位置随之移动</summary>
         internal void Replace(int start, int end, string value)
         {
-            Paragraph host = paragraphs.First(p => p.mark.Start >= start);
+            Paragraph host = ParagraphAt(start);
             paragraphs.RemoveAll(p => p.mark.Start >= start && p.mark.Start < end);
             shapes.RemoveAll(s => s.Range.Start >= start && s.Range.Start < end);
             text.Remove(start, end - start).Insert(start, value);
             int shift = value.Length - (end - start);
-            foreach (Range r in Positions()) { r.Start = Move(r.Start, start, end, shift); r.End = Move(r.End, start, end, shift); }
+            foreach (Range r in Positions())
+            {
+                // 区域结尾恰在插入处时不随之扩大
+                r.Start = Move(r.Start, start, end, shift);
+                r.End = Math.Max(r.Start, r.End > start ? Move(r.End, start, end, shift) : r.End);
+            }
             for (int i = value.IndexOf('\r'); i >= 0; i = value.IndexOf('\r', i + 1))
                 paragraphs.Add(new Paragraph(new Range(this, start + i, start + i + 1), host.style));
             paragraphs.Sort((a, b) => a.mark.Start - b.mark.Start);
@@ -179,6 +190,21 @@ namespace Microsoft.Office.Interop.Word
         public Editors Editors => new Editors(this);
 
         public object get_Information(WdInformation Type) => document.ParagraphAt(Start).table != null;
+        public Tables Tables => new Tables(Paragraphs.Select(p => p.table).Where(t => t != null).Distinct());
+        public Cells Cells => new Cells(this);
+        public ParagraphFormat ParagraphFormat => new ParagraphFormat(this);
+
+        /// <summary>在区域之上或之下插入题注段落：标签、空格、该标签的 SEQ 域和 Title，样式为“题注”</summary>
+        public void InsertCaption(ref object Label, ref object Title, ref object TitleAutoText, ref object Position, ref object ExcludeLabel)
+        {
+            bool above = (WdCaptionPosition)Position == WdCaptionPosition.wdCaptionPositionAbove;
+            int at = above ? document.StartOf(document.ParagraphAt(Start)) : document.ParagraphAt(Math.Max(Start, End - 1)).mark.End;
+            string label = Label + " ";
+            document.Replace(at, at, label + Title + "\r");
+            document.fields.Add(new Field(new Range(document, at + label.Length, at + label.Length), "SEQ " + Label));
+            document.ParagraphAt(at).style = document.Styles.First(s => s.NameLocal == "题注");
+            document.UpdateFields();
+        }
 
         /// <summary>段落样式：读取时为第一段的样式，设置时可给样式名或 Style</summary>
         public object Style
@@ -194,6 +220,8 @@ namespace Microsoft.Office.Interop.Word
         internal Style style;
         internal Table table;
         internal int row;
+        internal WdParagraphAlignment alignment;
+        internal WdCellVerticalAlignment verticalAlignment;
         internal Paragraph(Range mark, Style style) { this.mark = mark; this.style = style; }
         public Range Range => new Range(mark.document, mark.document.StartOf(this), mark.End);
     }
@@ -207,6 +235,7 @@ namespace Microsoft.Office.Interop.Word
         private IEnumerable<Paragraph> Cells => document.paragraphs.Where(p => p.table == this);
         private Range Span(IEnumerable<Paragraph> cells) => new Range(document, cells.First().Range.Start, cells.Last().mark.End);
         public Range Range => Span(Cells);
+        public Borders Borders { get; } = new Borders();
         public Rows Rows => new Rows(Enumerable.Range(0, rows).Select(i => new Row(Span(Cells.Where(p => p.row == i)))));
     }
 
@@ -216,10 +245,47 @@ namespace Microsoft.Office.Interop.Word
         public Range Range { get; }
     }
 
+    public class Borders
+    {
+        public WdLineStyle OutsideLineStyle { get; set; }
+        public WdLineStyle InsideLineStyle { get; set; }
+    }
+
+    public class Cells
+    {
+        private readonly Range range;
+        internal Cells(Range range) { this.range = range; }
+        public WdCellVerticalAlignment VerticalAlignment
+        {
+            get => range.Paragraphs[1].verticalAlignment;
+            set { foreach (Paragraph p in range.Paragraphs.Where(p => p.table != null)) p.verticalAlignment = value; }
+        }
+    }
+
+    public class ParagraphFormat
+    {
+        private readonly Range range;
+        internal ParagraphFormat(Range range) { this.range = range; }
+        public WdParagraphAlignment Alignment
+        {
+            get => range.Paragraphs[1].alignment;
+            set { foreach (Paragraph p in range.Paragraphs) p.alignment = value; }
+        }
+    }
+
+    /// <summary>内嵌图片：打开时为 400 × 300 磅；锁定纵横比时改变宽度，高度随之按比例改变</summary>
     public class InlineShape
     {
+        private float width = 400, height = 300;
         internal InlineShape(Range range) { Range = range; }
         public Range Range { get; }
+        public MsoTriState LockAspectRatio { get; set; }
+        public float Height { get => height; set => height = value; }
+        public float Width
+        {
+            get => width;
+            set { if (LockAspectRatio == MsoTriState.msoTrue) height *= value / width; width = value; }
+        }
     }
 
     public class Field

@@ -33,7 +33,7 @@ namespace WordHost
             ApplicationFactory factory = Load(args[0], out Word.Application application);
             var form = new Form { Text = args[0], Size = new Size(1000, 700) };
             var document = new ListBox { Dock = DockStyle.Fill, SelectionMode = SelectionMode.None };
-            var ribbon = new FlowLayoutPanel { Dock = DockStyle.Top, AutoSize = true };
+            var ribbon = new FlowLayoutPanel { Dock = DockStyle.Top, AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink };
             Action refresh = () =>
             {
                 Word.Document doc = application.ActiveDocument;
@@ -42,16 +42,17 @@ namespace WordHost
                 {
                     Word.Range r = p.Range;
                     bool selected = application.Selection.Ranges.Any(s => s.Start < r.End && s.End > r.Start || s.Start == r.Start);
-                    document.Items.Add(string.Format("{0} [{1}] {2}", selected ? "▶" : "  ", ((Word.Style)r.Style).NameLocal, r.Text.TrimEnd('\r').Replace("\f", "[分页]")));
+                    document.Items.Add(string.Format("{0} [{1}] {2}{3}", selected ? "▶" : "  ", ((Word.Style)r.Style).NameLocal,
+                        (bool)r.get_Information(Word.WdInformation.wdWithInTable) ? "| " : "", r.Text.TrimEnd('\r').Replace("\f", "[分页]")));
                 }
             };
             foreach (RibbonGroup group in factory.Ribbons.SelectMany(r => r.Tabs).SelectMany(t => t.Groups))
             {
-                var box = new GroupBox { Text = group.Label, AutoSize = true };
-                var buttons = new FlowLayoutPanel { Dock = DockStyle.Fill, AutoSize = true };
+                var box = new GroupBox { Text = group.Label, Size = new Size(85 * ((group.Items.Count + 2) / 3) + 10, 130) };
+                var buttons = new FlowLayoutPanel { Dock = DockStyle.Fill, FlowDirection = FlowDirection.TopDown };
                 foreach (RibbonButton button in group.Items.OfType<RibbonButton>())
                 {
-                    var b = new Button { Text = button.Label, AutoSize = true };
+                    var b = new Button { Text = button.Label, Width = 78 };
                     b.Click += (s, e) => { button.PerformClick(); refresh(); };
                     buttons.Controls.Add(b);
                 }

@@ -9,10 +9,7 @@ using Microsoft.Office.Tools.Ribbon;
 namespace Microsoft.Office.Tools.Ribbon
 {
     public class RibbonUIEventArgs : EventArgs { }
-    public class RibbonControlEventArgs : EventArgs
-    {
-        public RibbonControl Control { get; internal set; }
-    }
+    public class RibbonControlEventArgs : EventArgs { }
     public delegate void RibbonUIEventHandler(object sender, RibbonUIEventArgs e);
     public delegate void RibbonControlEventHandler(object sender, RibbonControlEventArgs e);
 
@@ -27,7 +24,7 @@ namespace Microsoft.Office.Tools.Ribbon
     {
         public event RibbonControlEventHandler Click;
         /// <summary>宿主在用户点击按钮时调用</summary>
-        public void PerformClick() => Click?.Invoke(this, new RibbonControlEventArgs { Control = this });
+        public void PerformClick() => Click?.Invoke(this, new RibbonControlEventArgs());
     }
     public class RibbonGroup : RibbonControl
     {

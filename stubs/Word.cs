@@ -280,7 +280,7 @@ namespace Microsoft.Office.Interop.Word
         internal InlineShape(Range range) { Range = range; }
         public Range Range { get; }
         public MsoTriState LockAspectRatio { get; set; }
-        public float Height { get => height; set => height = value; }
+        public float Height => height;
         public float Width
         {
             get => width;
@@ -296,7 +296,6 @@ namespace Microsoft.Office.Interop.Word
         public WdFieldType Type => code.StartsWith("SEQ ") ? WdFieldType.wdFieldSequence : code.StartsWith("REF ") ? WdFieldType.wdFieldRef : WdFieldType.wdFieldEmpty;
         /// <summary>域代码：Text 为代码本身，位置在域所在之处</summary>
         public Range Code => new Range(result.document, result.Start, result.Start) { code = " " + code + " " };
-        public Range Result => new Range(result.document, result.Start, result.End);
     }
 
     public class Style

@@ -42,39 +42,58 @@ namespace Tests
         /// <summary>在界面线程上运行</summary>
         public static T OnUi<T>(Func<T> action) => (T)ui.Invoke(action);
 
+        // 后台线程上的消息框关闭之后置位
+        private static readonly AutoResetEvent messageClosed = new AutoResetEvent(false);
+
         /// <summary>
         /// 点击标签为 label 的按钮；每个弹出的窗体依次交给 answers（没有时关闭它），消息框记下文字后关闭。返回消息框的文字。
+        /// 窗体由另一个线程每 50 毫秒查看一次，显示两个周期后（模态循环已经开始）在窗体自己的线程上处理。
         /// </summary>
-        public static List<string> Click(string label, params Action<Form>[] answers) => OnUi(() =>
+        public static List<string> Click(string label, params Action<Form>[] answers)
         {
             var messages = new List<string>();
             var ticks = new Dictionary<Form, int>();
             var queue = new Queue<Action<Form>>(answers);
-            var timer = new System.Windows.Forms.Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
+            messageClosed.Reset();
+            using (new System.Threading.Timer(_ =>
             {
-                // 窗体显示两个周期后再处理，这时它的模态循环已经开始
-                foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList())
+                lock (ticks)
+                try
                 {
-                    ticks[form] = ticks.TryGetValue(form, out int n) ? n + 1 : 1;
-                    if (ticks[form] != 2) continue;
-                    var text = form.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-                    if (text != null)
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList())
                     {
-                        // Mono 不关闭已禁用的窗体：对话框在消息框之后调用 Close，先让它可用
-                        messages.Add((string)text.GetValue(form));
-                        foreach (Form owner in Application.OpenForms.Cast<Form>().ToList()) owner.Enabled = true;
-                        form.BeginInvoke((Action)form.Close);
+                        ticks[form] = ticks.TryGetValue(form, out int n) ? n + 1 : 1;
+                        if (ticks[form] != 2) continue;
+                        var text = form.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                        if (text != null)
+                        {
+                            // Mono 不关闭已禁用的窗体：对话框在消息框之后调用 Close，先让它可用
+                            messages.Add((string)text.GetValue(form));
+                            foreach (Form owner in Application.OpenForms.Cast<Form>().Where(f => f != form).ToList()) owner.BeginInvoke((Action)(() => owner.Enabled = true));
+                            form.BeginInvoke((Action)(() => { form.Close(); messageClosed.Set(); }));
+                        }
+                        else form.BeginInvoke(queue.Count > 0 ? queue.Dequeue() : f => f.Close(), form);
                     }
-                    // 在计时器之外回答：回答中弹出的模态窗口不会挡住计时器
-                    else form.BeginInvoke(queue.Count > 0 ? queue.Dequeue() : f => f.Close(), form);
                 }
-            };
-            timer.Start();
-            Globals.Ribbons.Ribbon1.Tabs.SelectMany(t => t.Groups).SelectMany(g => g.Items).OfType<RibbonButton>().Single(b => b.Label == label).PerformClick();
-            timer.Dispose();
-            return messages;
-        });
+                catch (InvalidOperationException)
+                {
+                    // 窗体在查看时已关闭，下一个周期再看
+                }
+            }, null, 50, 50))
+            {
+                OnUi(() => { Globals.Ribbons.Ribbon1.Tabs.SelectMany(t => t.Groups).SelectMany(g => g.Items).OfType<RibbonButton>().Single(b => b.Label == label).PerformClick(); return 0; });
+            }
+            lock (ticks) return messages;
+        }
+
+        /// <summary>
+        /// 点击“确定”。SelectImageForm 及其子类在后台线程上显示消息框：界面线程等它关闭，两个线程不同时使用 X
+        /// </summary>
+        public static void Confirm(Form form)
+        {
+            Press(form, "确定");
+            if (form is SelectImageForm) messageClosed.WaitOne(5000);
+        }
 
         /// <summary>依次填写窗体的输入框（下拉列表选中该项），再点击文字为 button 的按钮</summary>
         public static void Press(Form form, string button, params string[] values)

@@ -19,7 +19,7 @@ namespace Tests
         public void SelectImageSelectsSingleImageParagraphs()
         {
             Word.Document doc = Host.Open("{图片}", "文字{图片}", "{图片}{图片}", "{分页}", "{图片}");
-            Assert.Equal(new[] { "已选中工作区内2个单行图片！" }, Host.Click("图像", f => Host.Press(f, "确定")));
+            Assert.Equal(new[] { "已选中工作区内2个单行图片！" }, Host.Click("图像", Host.Confirm));
             Word.Selection selection = Globals.ThisAddIn.Application.Selection;
             Assert.Equal(new[] { doc.Paragraphs[1].Range.Start, doc.Paragraphs[5].Range.Start }, new[] { selection.Ranges[0].Start, selection.Ranges[1].Start });
         }
@@ -28,7 +28,7 @@ namespace Tests
         public void SelectImageCaptionSelectsFigureCaptions()
         {
             Word.Document doc = Host.Open("图 {SEQ 图} 一", "表 {SEQ 表} 二", "正文", "图 {SEQ 图} 三");
-            Assert.Equal(new[] { "已选中工作区内2个图片题注！" }, Host.Click("图像题注", f => Host.Press(f, "确定")));
+            Assert.Equal(new[] { "已选中工作区内2个图片题注！" }, Host.Click("图像题注", Host.Confirm));
             Assert.Equal("图 2 三\r", Globals.ThisAddIn.Application.Selection.Ranges[1].Text);
         }
 

@@ -18,7 +18,7 @@ namespace Tests
             Host.Open("表 {SEQ 表} 甲", "|a|b|", "|c|d|", "图 {SEQ 图} 乙", "公式 {SEQ 公式}", "{分页}",
                 "表 {SEQ 表} 丙", "|e|f|", "|g|h|", "图 {SEQ 图} 丁", "公式 {SEQ 公式}");
             Host.Click("起始页", f => Host.Press(f, "确定", "2"));
-            Assert.Equal(new[] { message }, Host.Click(button, f => Host.Press(f, "确定")));
+            Assert.Equal(new[] { message }, Host.Click(button, Host.Confirm));
             Assert.Equal(new[] { selected }, Globals.ThisAddIn.Application.Selection.Ranges.Select(r => r.Text));
         }
 
@@ -28,7 +28,7 @@ namespace Tests
             Host.Open("正文", "{图片}文字");
             foreach (string button in new[] { "表格", "表格表题", "表格题注", "公式题注" })
             {
-                Assert.Contains("0个", Host.Click(button, f => Host.Press(f, "确定")).Single());
+                Assert.Contains("0个", Host.Click(button, Host.Confirm).Single());
             }
         }
     }

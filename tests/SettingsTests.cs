@@ -29,7 +29,7 @@ namespace Tests
             ThisAddIn.ActivationType = true;
             Host.Open("{图片}", "{分页}", "{图片}");
             Host.Click("起始页", f => Host.Press(f, "确定", "2"));
-            Assert.Equal(new[] { "已选中工作区内1个单行图片！" }, Host.Click("图像", f => Host.Press(f, "确定")));
+            Assert.Equal(new[] { "已选中工作区内1个单行图片！" }, Host.Click("图像", Host.Confirm));
         }
     }
 }

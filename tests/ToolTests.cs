@@ -20,7 +20,7 @@ namespace Tests
         public void TableBorderSetsSingleLinesOnTablesFromStartPage()
         {
             Word.Document doc = OpenFromPage2("|a|b|", "{分页}", "|c|d|", "|e|f|");
-            Assert.Equal(new[] { "已为工作区内1个表格设置边框！" }, Host.Click("表格边框", f => Host.Press(f, "确定")));
+            Assert.Equal(new[] { "已为工作区内1个表格设置边框！" }, Host.Click("表格边框", Host.Confirm));
             Assert.Equal(new[] { Word.WdLineStyle.wdLineStyleNone, Word.WdLineStyle.wdLineStyleSingle, Word.WdLineStyle.wdLineStyleSingle },
                 new[] { doc.Tables[1].Borders.OutsideLineStyle, doc.Tables[2].Borders.OutsideLineStyle, doc.Tables[2].Borders.InsideLineStyle });
         }
@@ -29,7 +29,7 @@ namespace Tests
         public void CellStyleCentresCellsOfTablesFromStartPage()
         {
             Word.Document doc = OpenFromPage2("|a|b|", "{分页}", "|c|d|", "正文");
-            Assert.Equal(new[] { "已使工作区内1个表格的单元格居中！" }, Host.Click("单元格", f => Host.Press(f, "确定")));
+            Assert.Equal(new[] { "已使工作区内1个表格的单元格居中！" }, Host.Click("单元格", Host.Confirm));
             Assert.Equal(new[] { false, false, true, true, false }, doc.Paragraphs.Select(p => p.Range.ParagraphFormat.Alignment == Word.WdParagraphAlignment.wdAlignParagraphCenter
                 && p.Range.Cells.VerticalAlignment == Word.WdCellVerticalAlignment.wdCellAlignVerticalCenter).Where((c, i) => i != 2));
         }

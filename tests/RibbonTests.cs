@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using WordTools_2010;
@@ -14,6 +15,16 @@ namespace Tests
         private static object Call(string method, params object[] args) =>
             typeof(Ribbon1).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Static | BindingFlags.Instance)
                 .Invoke(Globals.Ribbons.Ribbon1, args);
+
+        [Fact]
+        public void HostOpensSampleAndShowsRibbon()
+        {
+            WordHost.Program.Load(System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "sample.txt"), out Word.Application application);
+            var groups = Globals.Ribbons.Ribbon1.Tabs.Single().Groups;
+            Assert.Equal(new[] { "工作区", "选择", "样式", "工具", "插入" }, groups.Select(g => g.Label));
+            Assert.Equal(25, groups.SelectMany(g => g.Items).Count());
+            Assert.Equal("1 绪论\r", application.ActiveDocument.Paragraphs[1].Range.Text);
+        }
 
         [Fact]
         public void SelectImageSelectsSingleImageParagraphs()

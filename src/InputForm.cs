@@ -44,6 +44,7 @@ namespace WordTools_2010
 
         protected virtual void button1_Click(object sender, EventArgs e)
         {
+            this.DialogResult = DialogResult.OK;
             this.Close();
         }
 

@@ -209,12 +209,12 @@ namespace WordTools_2010
         /// <param name="e"></param>
         private void SetSelectFilderClosed(object sender, FormClosedEventArgs e)
         {
-            // startPage is overwritten with whatever the text box holds when the form closes.
+            // startPage takes the text box's value only when the form was closed with 确定 and
+            // the value is a whole number; otherwise the start page stays as it was.
             SetWorkspaceForm form = (SetWorkspaceForm)sender;
+            if (form.DialogResult != DialogResult.OK) return;
             string value = form.GetTextBoxValue();
-            // Convert.ToInt32 throws FormatException for non-numeric text and OverflowException
-            // beyond the int range. Null converts to 0.
-            startPage = Convert.ToInt32(value);
+            if (int.TryParse(value, out int page)) startPage = page;
         }
 
         /// <summary>
@@ -297,6 +297,7 @@ namespace WordTools_2010
             // Index 0 holds the filter text and index 1 holds the start page. The form must return
             // at least two entries.
             SetFilterateForm form = (SetFilterateForm)sender;
+            if (form.DialogResult != DialogResult.OK) return;
             string[] formdata = form.GetTextBoxValue();
             string value1 = formdata[0];
             string value2 = formdata[1];
@@ -309,7 +310,7 @@ namespace WordTools_2010
 
             // This is the same conversion as in SetSelectFilderClosed, so either dialog can change
             // the start page passed to every other form.
-            startPage = Convert.ToInt32(value2);
+            if (int.TryParse(value2, out int page)) startPage = page;
         }
 
         /// <summary>
@@ -583,7 +584,7 @@ namespace WordTools_2010
 
                 // The handler is attached before ShowDialog, which blocks. startPage is therefore
                 // updated by the time this click handler returns. The handler runs on every close,
-                // including cancel.
+                // including cancel, and then leaves startPage as it was.
                 form.FormClosed += new FormClosedEventHandler(SetSelectFilderClosed);
 
                 // 显示窗体

@@ -45,7 +45,7 @@ namespace WordTools_2010
             this.startPage = startPage;
         }
 
-        private async void button1_Click(object sender, EventArgs e)
+        private void button1_Click(object sender, EventArgs e)
         {
             this.Enabled = false;
             //设定进度条表现形式，
@@ -56,27 +56,28 @@ namespace WordTools_2010
             this.pictureBox.Visible = false;
             this.PromptLabel.Visible = false;
             this.LoadinLabel.Visible = true;
-
-
-            var doc = Globals.ThisAddIn.Application.ActiveDocument;
-            object Unit = Microsoft.Office.Interop.Word.WdGoToItem.wdGoToPage;//定位种类：页
-            object Direction = Microsoft.Office.Interop.Word.WdGoToDirection.wdGoToFirst;//从第一页起算
-            object move = startPage;//目标页
-            object targetPagePar = System.Reflection.Missing.Value;
-            // Found on the UI thread before the scan; only fields whose paragraph starts at or
-            // after this point are taken.
-            var startRange = doc.GoTo(ref Unit, ref Direction, ref move, ref targetPagePar);
-            var app = Globals.ThisAddIn.Application;
-            // Off during the scan; the finally block turns it back on.
-            app.ScreenUpdating = false;
-            int imageCaptionCount = 0;
-
-            object missing = Microsoft.Office.Interop.Word.WdEditorType.wdEditorEveryone;
-            // Removes existing editable ranges so that only caption paragraphs end up selected.
-            doc.DeleteAllEditableRanges(ref missing);
-
-            await Task.Run(() =>
+            // Word's objects belong to this UI thread, so the work runs here; the loading text is
+            // painted first.
+            this.Refresh();
+            try
             {
+                var doc = Globals.ThisAddIn.Application.ActiveDocument;
+                object Unit = Microsoft.Office.Interop.Word.WdGoToItem.wdGoToPage;//定位种类：页
+                object Direction = Microsoft.Office.Interop.Word.WdGoToDirection.wdGoToFirst;//从第一页起算
+                object move = startPage;//目标页
+                object targetPagePar = System.Reflection.Missing.Value;
+                // Found on the UI thread before the scan; only fields whose paragraph starts at or
+                // after this point are taken.
+                var startRange = doc.GoTo(ref Unit, ref Direction, ref move, ref targetPagePar);
+                var app = Globals.ThisAddIn.Application;
+                // Off during the scan; the finally block turns it back on.
+                app.ScreenUpdating = false;
+                int imageCaptionCount = 0;
+
+                object missing = Microsoft.Office.Interop.Word.WdEditorType.wdEditorEveryone;
+                // Removes existing editable ranges so that only caption paragraphs end up selected.
+                doc.DeleteAllEditableRanges(ref missing);
+
                 try
                 {
                     foreach (Microsoft.Office.Interop.Word.Field item in doc.Fields) {
@@ -115,9 +116,13 @@ namespace WordTools_2010
                     app.ScreenUpdating = true;
                 } 
 
-            });
-
-            MessageBox.Show(String.Format("已选中工作区内{0}个{1}题注！", imageCaptionCount, name), "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show(String.Format("已选中工作区内{0}个{1}题注！", imageCaptionCount, name), "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            }
+            catch (Exception ex)
+            {
+                Globals.ThisAddIn.Application.ScreenUpdating = true;
+                MessageBox.Show("操作失败：" + ex.Message, "提示", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
             this.Close();
 
         }

@@ -97,7 +97,7 @@ namespace WordTools_2010
             eds_missing.Add(ref missing);
         }
 
-        private async void button1_Click(object sender, EventArgs e)
+        private void button1_Click(object sender, EventArgs e)
         {
             // Disabled so a second click cannot start another run.
             this.Enabled = false;
@@ -109,7 +109,10 @@ namespace WordTools_2010
             this.pictureBox.Visible = false;
             this.PromptLabel.Visible = false;
             this.LoadinLabel.Visible = true;
-            await Task.Run(() =>
+            // Word's objects belong to this UI thread, so the work runs here; the loading text is
+            // painted first.
+            this.Refresh();
+            try
             {
 
                 int count = 0;
@@ -137,20 +140,24 @@ namespace WordTools_2010
                         count++;
                     }
                 }
-                catch {
-                }
-                //选中文档中所有的编辑区域  wdEditorEveryone 为选择范围         
-                missing = Microsoft.Office.Interop.Word.WdEditorType.wdEditorEveryone;
-                // Must run before the delete below, which removes the ranges this selection is
-                // made from.
-                doc.SelectAllEditableRanges(ref missing);
+                finally {
+                    //选中文档中所有的编辑区域  wdEditorEveryone 为选择范围         
+                    missing = Microsoft.Office.Interop.Word.WdEditorType.wdEditorEveryone;
+                    // In finally, so the marks are removed even if the loop throws. Must run before
+                    // the delete below, which removes the ranges this selection is made from.
+                    doc.SelectAllEditableRanges(ref missing);
 
-                //删除全部的编辑区域
-                missing = Microsoft.Office.Interop.Word.WdEditorType.wdEditorEveryone;
-                doc.DeleteAllEditableRanges(ref missing);
+                    //删除全部的编辑区域
+                    missing = Microsoft.Office.Interop.Word.WdEditorType.wdEditorEveryone;
+                    doc.DeleteAllEditableRanges(ref missing);
+                }
                 MessageBox.Show(String.Format(message, count), "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 
-            });
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show("操作失败：" + ex.Message, "提示", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
             this.Close();
         }
 

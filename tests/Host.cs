@@ -42,9 +42,6 @@ namespace Tests
         /// <summary>在界面线程上运行</summary>
         public static T OnUi<T>(Func<T> action) => (T)ui.Invoke(action);
 
-        // 后台线程上的消息框关闭之后置位
-        private static readonly AutoResetEvent messageClosed = new AutoResetEvent(false);
-
         /// <summary>
         /// 点击标签为 label 的按钮；每个弹出的窗体依次交给 answers（没有时关闭它），消息框记下文字后关闭。返回消息框的文字。
         /// 窗体由另一个线程每 50 毫秒查看一次，显示两个周期后（模态循环已经开始）在窗体自己的线程上处理。
@@ -54,7 +51,6 @@ namespace Tests
             var messages = new List<string>();
             var ticks = new Dictionary<Form, int>();
             var queue = new Queue<Action<Form>>(answers);
-            messageClosed.Reset();
             using (new System.Threading.Timer(_ =>
             {
                 lock (ticks)
@@ -70,7 +66,7 @@ namespace Tests
                             // Mono 不关闭已禁用的窗体：对话框在消息框之后调用 Close，先让它可用
                             messages.Add((string)text.GetValue(form));
                             foreach (Form owner in Application.OpenForms.Cast<Form>().Where(f => f != form).ToList()) owner.BeginInvoke((Action)(() => owner.Enabled = true));
-                            form.BeginInvoke((Action)(() => { form.Close(); messageClosed.Set(); }));
+                            form.BeginInvoke((Action)form.Close);
                         }
                         else form.BeginInvoke(queue.Count > 0 ? queue.Dequeue() : f => f.Close(), form);
                     }
@@ -86,14 +82,8 @@ namespace Tests
             lock (ticks) return messages;
         }
 
-        /// <summary>
-        /// 点击“确定”。SelectImageForm 及其子类在后台线程上显示消息框：界面线程等它关闭，两个线程不同时使用 X
-        /// </summary>
-        public static void Confirm(Form form)
-        {
-            Press(form, "确定");
-            if (form is SelectImageForm) messageClosed.WaitOne(5000);
-        }
+        /// <summary>点击“确定”</summary>
+        public static void Confirm(Form form) => Press(form, "确定");
 
         /// <summary>依次填写窗体的输入框（下拉列表选中该项），再点击文字为 button 的按钮</summary>
         public static void Press(Form form, string button, params string[] values)

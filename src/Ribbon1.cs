@@ -63,9 +63,10 @@ namespace WordTools_2010
         private bool IsSingleLine(Word.Paragraph para)
         {
             // Trim removes the trailing paragraph mark, so only breaks inside the text count. A
-            // paragraph with no inner "\r" or "\n" counts as single-line.
+            // paragraph with no inner "\r", "\n" or "\v" (Word's manual line break) counts as
+            // single-line.
             string text = para.Range.Text.Trim();
-            return !text.Contains("\r") && !text.Contains("\n");
+            return !text.Contains("\r") && !text.Contains("\n") && !text.Contains("\v");
         }
 
         /// <summary>
@@ -838,9 +839,8 @@ namespace WordTools_2010
         private void simplified_spelling_button_Click(object sender, RibbonControlEventArgs e)
         {
             // Clipboard.GetText gives an empty string when the clipboard holds no text. If no
-            // Chinese character is found, the trimmed text is empty too. Clipboard.SetText rejects
-            // an empty string, so the catch below runs. Example: "3.1 数据库设计" trims to "数据库设计" and
-            // becomes "SJKSJ".
+            // Chinese character is found, the trimmed text is empty too, and the clipboard is left
+            // as it is. Example: "3.1 数据库设计" trims to "数据库设计" and becomes "SJKSJ".
             if (CheckRegistration())
             {
                 try
@@ -855,12 +855,11 @@ namespace WordTools_2010
                     string pinyinText = ConvertToPinyin(chineseText);
 
                     // 将拼音文本覆盖粘贴至剪贴板
-                    Clipboard.SetText(pinyinText);
+                    if (pinyinText.Length > 0) Clipboard.SetText(pinyinText);
                 }
                 catch
                 {
-                    // Any failure, including the empty-text case, leaves the clipboard empty
-                    // instead of holding the text that was copied.
+                    // Any failure leaves the clipboard empty.
                     Clipboard.Clear();
                 }
             }

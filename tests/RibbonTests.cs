@@ -52,7 +52,7 @@ namespace Tests
             Assert.Equal("SJKSJ", Host.OnUi(Clipboard.GetText));
             Host.OnUi(() => { Clipboard.SetText("3.1 abc"); return 0; });
             Host.Click("拼音简化");
-            Assert.False(Host.OnUi(Clipboard.ContainsText));
+            Assert.Equal("3.1 abc", Host.OnUi(Clipboard.GetText));
         }
 
         [Fact]

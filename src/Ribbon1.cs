@@ -96,7 +96,7 @@ namespace WordTools_2010
         /// </summary>
         /// <param name="para"></param>
         /// <returns></returns>
-        public bool IsTableNodeAragraph(Word.Paragraph para)
+        public bool IsTableNodeParagraph(Word.Paragraph para)
         {
             // The prefix is tested on the untrimmed text, so a leading space or tab makes the
             // paragraph fail. All three conditions must hold.
@@ -112,7 +112,7 @@ namespace WordTools_2010
         /// </summary>
         /// <param name="para"></param>
         /// <returns></returns>
-        public bool IsImageNodeAragraph(Word.Paragraph para)
+        public bool IsImageNodeParagraph(Word.Paragraph para)
         {
             if (para.Range.Text.StartsWith("图") && IsSingleLine(para) && StartsWithCrossReference(para))
             {
@@ -126,9 +126,9 @@ namespace WordTools_2010
         /// </summary>
         /// <param name="para"></param>
         /// <returns></returns>
-        public bool IsNodearAgraph(Word.Paragraph para)
+        public bool IsNodeParagraph(Word.Paragraph para)
         {
-            // The checks are the same as IsTableNodeAragraph and IsImageNodeAragraph combined. The
+            // The checks are the same as IsTableNodeParagraph and IsImageNodeParagraph combined. The
             // field scan runs before the prefix test, so a paragraph with fields is scanned even
             // if its prefix fails.
             if (IsSingleLine(para) && StartsWithCrossReference(para))

@@ -46,9 +46,9 @@ namespace WordTools_2010
             int start = StartOfWorkspace(doc);
             int end = doc.Paragraphs[doc.Paragraphs.Count].Range.End;
             List<Word.Paragraph> images = doc.Paragraphs.Cast<Word.Paragraph>().Where(para => para.Range.Start >= start && ribbon.IsSingleLineImageParagraph(para)
-                && (para.Range.End == end || !ribbon.IsImageNodeAragraph(ParagraphAt(doc, para.Range.End)))).ToList();
+                && (para.Range.End == end || !ribbon.IsImageNodeParagraph(ParagraphAt(doc, para.Range.End)))).ToList();
             List<Word.Table> tables = doc.Tables.Cast<Word.Table>().Where(table => table.Range.Start >= start
-                && (table.Range.Start == 0 || !ribbon.IsTableNodeAragraph(ParagraphAt(doc, table.Range.Start - 1)))).ToList();
+                && (table.Range.Start == 0 || !ribbon.IsTableNodeParagraph(ParagraphAt(doc, table.Range.Start - 1)))).ToList();
             foreach (Word.Paragraph para in images)
             {
                 InsertCaption(para.Range, "图", Word.WdCaptionPosition.wdCaptionPositionBelow);

@@ -81,7 +81,7 @@ namespace WordTools_2010
     public class SetTextStyleForm : StyleForm
     {
         public SetTextStyleForm() : base("正文样式", para => para.Range.Text.Trim().Length > 0 && !InTable(para) && TitleLevel(para) == 0
-            && !Globals.Ribbons.Ribbon1.IsSingleLineImageParagraph(para) && !Globals.Ribbons.Ribbon1.IsNodearAgraph(para) ? 0 : -1, "正文") { }
+            && !Globals.Ribbons.Ribbon1.IsSingleLineImageParagraph(para) && !Globals.Ribbons.Ribbon1.IsNodeParagraph(para) ? 0 : -1, "正文") { }
     }
 
     /// <summary>
@@ -105,6 +105,6 @@ namespace WordTools_2010
     /// </summary>
     public class SetFormulaStyleForm : StyleForm
     {
-        public SetFormulaStyleForm() : base("题注样式", para => Globals.Ribbons.Ribbon1.IsNodearAgraph(para) ? 0 : -1, "题注") { }
+        public SetFormulaStyleForm() : base("题注样式", para => Globals.Ribbons.Ribbon1.IsNodeParagraph(para) ? 0 : -1, "题注") { }
     }
 }

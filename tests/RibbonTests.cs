@@ -71,9 +71,9 @@ namespace Tests
         {
             Word.Document doc = Host.Open("图 {SEQ 图} 一", "表 {REF _Ref1}", " 图 {SEQ 图}", "图 一", "{图片}", "{图片}文字");
             Ribbon1 ribbon = Globals.Ribbons.Ribbon1;
-            Assert.Equal(new[] { true, false, false, false, false, false }, Map(doc, ribbon.IsImageNodeAragraph));
-            Assert.Equal(new[] { false, true, false, false, false, false }, Map(doc, ribbon.IsTableNodeAragraph));
-            Assert.Equal(new[] { true, true, false, false, false, false }, Map(doc, ribbon.IsNodearAgraph));
+            Assert.Equal(new[] { true, false, false, false, false, false }, Map(doc, ribbon.IsImageNodeParagraph));
+            Assert.Equal(new[] { false, true, false, false, false, false }, Map(doc, ribbon.IsTableNodeParagraph));
+            Assert.Equal(new[] { true, true, false, false, false, false }, Map(doc, ribbon.IsNodeParagraph));
             Assert.Equal(new[] { false, false, false, false, true, false }, Map(doc, ribbon.IsSingleLineImageParagraph));
         }
 

@@ -9,7 +9,7 @@ namespace WordTools_2010
         {
         }
 
-        public void SetFilterValue(string value)
+        public void SetTextBoxValue(string value)
         {
             inputs[0].Text = value;
         }

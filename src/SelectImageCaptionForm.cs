@@ -14,7 +14,7 @@ namespace WordTools_2010
         private int startPage;
 
         private IContainer components;
-        private Label LoadinLabel;
+        private Label LoadingLabel;
         private ProgressBar progressBar;
         private Label PromptLabel;
         private Button button1;
@@ -33,7 +33,7 @@ namespace WordTools_2010
         protected SelectImageCaptionForm(string label, string name)
         {
             InitializeComponent();
-            LoadinLabel.Visible = false;
+            LoadingLabel.Visible = false;
             PromptLabel.Text = String.Format("您接下来的操作，将选中工作区内所有{0}的题注！", name);
             this.label = label;
             this.name = name;
@@ -54,7 +54,7 @@ namespace WordTools_2010
             //显示加载提示
             this.pictureBox.Visible = false;
             this.PromptLabel.Visible = false;
-            this.LoadinLabel.Visible = true;
+            this.LoadingLabel.Visible = true;
             // Word's objects belong to this UI thread, so the work runs here; the loading text is
             // painted first.
             this.Refresh();
@@ -71,11 +71,11 @@ namespace WordTools_2010
                 var app = Globals.ThisAddIn.Application;
                 // Off during the scan; the finally block turns it back on.
                 app.ScreenUpdating = false;
-                int imageCaptionCount = 0;
+                int count = 0;
 
-                object missing = Microsoft.Office.Interop.Word.WdEditorType.wdEditorEveryone;
+                object everyone = Microsoft.Office.Interop.Word.WdEditorType.wdEditorEveryone;
                 // Removes existing editable ranges so that only caption paragraphs end up selected.
-                doc.DeleteAllEditableRanges(ref missing);
+                doc.DeleteAllEditableRanges(ref everyone);
 
                 try
                 {
@@ -88,14 +88,11 @@ namespace WordTools_2010
                                 // other SEQ labels are skipped.
                                 if (FieldContent.StartsWith("SEQ " + label))
                                 {
-                                    Microsoft.Office.Interop.Word.Range rag = item.Code;
-                                    Microsoft.Office.Interop.Word.Paragraph paragraph = rag.Paragraphs[1];
+                                    Microsoft.Office.Interop.Word.Paragraph paragraph = item.Code.Paragraphs[1];
                                     // Adding the everyone editor marks this caption paragraph for
                                     // the selection made in finally.
-                                    var eds_missing = paragraph.Range.Editors;
-                                    missing = Microsoft.Office.Interop.Word.WdEditorType.wdEditorEveryone;
-                                    eds_missing.Add(ref missing);
-                                    imageCaptionCount++;
+                                    paragraph.Range.Editors.Add(ref everyone);
+                                    count++;
                                 }
                             }
                         }
@@ -104,18 +101,16 @@ namespace WordTools_2010
                 finally {
 
                     //选中文档中所有的编辑区域  wdEditorEveryone 为选择范围         
-                    missing = Microsoft.Office.Interop.Word.WdEditorType.wdEditorEveryone;
                     // In finally, so selecting, removing the marks and restoring screen updating
                     // happen even if the loop throws. The select must come before the delete.
-                    doc.SelectAllEditableRanges(ref missing);
+                    doc.SelectAllEditableRanges(ref everyone);
 
                     //删除全部的编辑区域
-                    missing = Microsoft.Office.Interop.Word.WdEditorType.wdEditorEveryone;
-                    doc.DeleteAllEditableRanges(ref missing);
+                    doc.DeleteAllEditableRanges(ref everyone);
                     app.ScreenUpdating = true;
                 } 
 
-                MessageBox.Show(String.Format("已选中工作区内{0}个{1}题注！", imageCaptionCount, name), "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show(String.Format("已选中工作区内{0}个{1}题注！", count, name), "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
             catch (Exception ex)
             {
@@ -138,7 +133,7 @@ namespace WordTools_2010
         private void InitializeComponent()
         {
             ComponentResourceManager resources = new ComponentResourceManager(typeof(SelectImageCaptionForm));
-            this.LoadinLabel = new Label();
+            this.LoadingLabel = new Label();
             this.progressBar = new ProgressBar();
             this.PromptLabel = new Label();
             this.button1 = new Button();
@@ -146,15 +141,15 @@ namespace WordTools_2010
             ((ISupportInitialize)(this.pictureBox)).BeginInit();
             this.SuspendLayout();
             // 
-            // LoadinLabel
+            // LoadingLabel
             // 
-            this.LoadinLabel.AutoSize = true;
-            this.LoadinLabel.Font = new Font("微软雅黑", 20F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(134)));
-            this.LoadinLabel.Location = new Point(153, 50);
-            this.LoadinLabel.Name = "LoadinLabel";
-            this.LoadinLabel.Size = new Size(192, 52);
-            this.LoadinLabel.TabIndex = 0;
-            this.LoadinLabel.Text = "加载中·····";
+            this.LoadingLabel.AutoSize = true;
+            this.LoadingLabel.Font = new Font("微软雅黑", 20F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(134)));
+            this.LoadingLabel.Location = new Point(153, 50);
+            this.LoadingLabel.Name = "LoadingLabel";
+            this.LoadingLabel.Size = new Size(192, 52);
+            this.LoadingLabel.TabIndex = 0;
+            this.LoadingLabel.Text = "加载中·····";
             // 
             // progressBar
             // 
@@ -203,7 +198,7 @@ namespace WordTools_2010
             this.Controls.Add(this.button1);
             this.Controls.Add(this.PromptLabel);
             this.Controls.Add(this.progressBar);
-            this.Controls.Add(this.LoadinLabel);
+            this.Controls.Add(this.LoadingLabel);
             this.FormBorderStyle = FormBorderStyle.FixedSingle;
             this.Icon = ((Icon)(resources.GetObject("$this.Icon")));
             this.MaximizeBox = false;

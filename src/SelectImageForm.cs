@@ -18,7 +18,7 @@ namespace WordTools_2010
         private int startPage;
 
         private IContainer components;
-        private Label LoadinLabel;
+        private Label LoadingLabel;
         private ProgressBar progressBar;
         private Label PromptLabel;
         private Button button1;
@@ -39,7 +39,7 @@ namespace WordTools_2010
         protected SelectImageForm(string prompt, string message)
         {
             InitializeComponent();
-            LoadinLabel.Visible = false;
+            LoadingLabel.Visible = false;
             PromptLabel.Text = prompt;
             this.message = message;
         }
@@ -91,9 +91,8 @@ namespace WordTools_2010
         /// </summary>
         protected virtual void Mark(Microsoft.Office.Interop.Word.Range range)
         {
-            var eds_missing = range.Editors;
-            object missing = Microsoft.Office.Interop.Word.WdEditorType.wdEditorEveryone;
-            eds_missing.Add(ref missing);
+            object everyone = Microsoft.Office.Interop.Word.WdEditorType.wdEditorEveryone;
+            range.Editors.Add(ref everyone);
         }
 
         private void button1_Click(object sender, EventArgs e)
@@ -107,7 +106,7 @@ namespace WordTools_2010
             //显示加载提示
             this.pictureBox.Visible = false;
             this.PromptLabel.Visible = false;
-            this.LoadinLabel.Visible = true;
+            this.LoadingLabel.Visible = true;
             // Word's objects belong to this UI thread, so the work runs here; the loading text is
             // painted first.
             this.Refresh();
@@ -126,10 +125,10 @@ namespace WordTools_2010
                 // it are skipped.
                 var startRange = doc.GoTo(ref Unit, ref Direction, ref move, ref targetPagePar);
 
-                object missing = Microsoft.Office.Interop.Word.WdEditorType.wdEditorEveryone;
+                object everyone = Microsoft.Office.Interop.Word.WdEditorType.wdEditorEveryone;
                 // Removes editable ranges already in the document so that only the paragraphs
                 // marked below get selected.
-                doc.DeleteAllEditableRanges(ref missing); 
+                doc.DeleteAllEditableRanges(ref everyone); 
 
                 try
                 {
@@ -141,14 +140,12 @@ namespace WordTools_2010
                 }
                 finally {
                     //选中文档中所有的编辑区域  wdEditorEveryone 为选择范围         
-                    missing = Microsoft.Office.Interop.Word.WdEditorType.wdEditorEveryone;
                     // In finally, so the marks are removed even if the loop throws. Must run before
                     // the delete below, which removes the ranges this selection is made from.
-                    doc.SelectAllEditableRanges(ref missing);
+                    doc.SelectAllEditableRanges(ref everyone);
 
                     //删除全部的编辑区域
-                    missing = Microsoft.Office.Interop.Word.WdEditorType.wdEditorEveryone;
-                    doc.DeleteAllEditableRanges(ref missing);
+                    doc.DeleteAllEditableRanges(ref everyone);
                 }
                 MessageBox.Show(String.Format(message, count), "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 
@@ -172,7 +169,7 @@ namespace WordTools_2010
         private void InitializeComponent()
         {
             ComponentResourceManager resources = new ComponentResourceManager(typeof(SelectImageForm));
-            this.LoadinLabel = new Label();
+            this.LoadingLabel = new Label();
             this.progressBar = new ProgressBar();
             this.PromptLabel = new Label();
             this.button1 = new Button();
@@ -180,15 +177,15 @@ namespace WordTools_2010
             ((ISupportInitialize)(this.pictureBox)).BeginInit();
             this.SuspendLayout();
             // 
-            // LoadinLabel
+            // LoadingLabel
             // 
-            this.LoadinLabel.AutoSize = true;
-            this.LoadinLabel.Font = new Font("微软雅黑", 20F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(134)));
-            this.LoadinLabel.Location = new Point(153, 50);
-            this.LoadinLabel.Name = "LoadinLabel";
-            this.LoadinLabel.Size = new Size(192, 52);
-            this.LoadinLabel.TabIndex = 0;
-            this.LoadinLabel.Text = "加载中·····";
+            this.LoadingLabel.AutoSize = true;
+            this.LoadingLabel.Font = new Font("微软雅黑", 20F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(134)));
+            this.LoadingLabel.Location = new Point(153, 50);
+            this.LoadingLabel.Name = "LoadingLabel";
+            this.LoadingLabel.Size = new Size(192, 52);
+            this.LoadingLabel.TabIndex = 0;
+            this.LoadingLabel.Text = "加载中·····";
             // 
             // progressBar
             // 
@@ -237,7 +234,7 @@ namespace WordTools_2010
             this.Controls.Add(this.button1);
             this.Controls.Add(this.PromptLabel);
             this.Controls.Add(this.progressBar);
-            this.Controls.Add(this.LoadinLabel);
+            this.Controls.Add(this.LoadingLabel);
             this.FormBorderStyle = FormBorderStyle.FixedSingle;
             this.Icon = ((Icon)(resources.GetObject("$this.Icon")));
             this.MaximizeBox = false;

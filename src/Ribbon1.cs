@@ -171,7 +171,7 @@ namespace WordTools_2010
         /// <returns></returns>
         private List<String> GetStyles(Word.Document doc,String[] filterList)
         {
-            List < String > stylelist = new List<string>() { };
+            List<String> stylelist = new List<String>();
 
             // An empty filter list keeps every style. Otherwise a style is kept only if some entry
             // matches it.

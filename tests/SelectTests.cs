@@ -23,7 +23,7 @@ namespace Tests
         }
 
         [Fact]
-        public void SelectDialogsReportNoneInDocumentWithout()
+        public void SelectDialogsReportNoneInDocumentWithoutItems()
         {
             Host.Open("正文", "{图片}文字");
             foreach (string button in new[] { "表格", "表格表题", "表格题注", "公式题注" })

@@ -566,7 +566,7 @@ namespace WordTools_2010
             if (CheckRegistration())
             {
                 SetWorkspaceForm form = new SetWorkspaceForm();
-                form.SetTextBoxValue(startPage.ToString());
+                form.SetFilterValue(startPage.ToString());
 
                 // 获取当前激活的文档
                 Document document = Globals.ThisAddIn.Application.ActiveDocument;
@@ -759,7 +759,7 @@ namespace WordTools_2010
                 form.Location = new Point(formX, formY);
 
                 // This form takes only the start page and no style list.
-                form.SetStartPage(startPage);
+                form.SetWordStyles(startPage);
 
                 // 显示窗体
                 form.ShowDialog();
@@ -789,7 +789,7 @@ namespace WordTools_2010
                 form.StartPosition = FormStartPosition.Manual;
                 form.Location = new Point(formX, formY);
 
-                form.SetStartPage(startPage);
+                form.SetWordStyles(startPage);
 
                 // 显示窗体
                 form.ShowDialog();
@@ -1094,7 +1094,7 @@ namespace WordTools_2010
                 form.StartPosition = FormStartPosition.Manual;
                 form.Location = new Point(formX, formY);
 
-                form.SetStartPage(startPage);
+                form.SetWordStyles(startPage);
 
                 // 显示窗体
                 form.ShowDialog();

@@ -55,6 +55,11 @@ namespace WordTools_2010
         {
         }
 
+        public void SetWordStyles(int startPage)
+        {
+            SetStartPage(startPage);
+        }
+
         protected override void Mark(Word.Range range)
         {
             Word.Table table = range.Tables[1];
@@ -70,6 +75,11 @@ namespace WordTools_2010
     {
         public SetCellStyeForm() : base("您接下来的操作，将使工作区内所有表格的单元格居中！", "已使工作区内{0}个表格的单元格居中！")
         {
+        }
+
+        public void SetWordStyles(int startPage)
+        {
+            SetStartPage(startPage);
         }
 
         protected override void Mark(Word.Range range)

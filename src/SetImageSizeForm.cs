@@ -14,6 +14,11 @@ namespace WordTools_2010
         {
         }
 
+        public void SetWordStyles(int startPage)
+        {
+            SetStartPage(startPage);
+        }
+
         protected override void button1_Click(object sender, EventArgs e)
         {
             if (!float.TryParse(inputs[0].Text, out float width) || width <= 0)

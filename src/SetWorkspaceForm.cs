@@ -9,7 +9,7 @@ namespace WordTools_2010
         {
         }
 
-        public void SetTextBoxValue(string value)
+        public void SetFilterValue(string value)
         {
             inputs[0].Text = value;
         }

@@ -208,7 +208,7 @@ namespace WordTools_2010
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void SetStartPageClosed(object sender, FormClosedEventArgs e)
+        private void SetSelectFilterClosed(object sender, FormClosedEventArgs e)
         {
             // startPage takes the text box's value only when the form was closed with 确定 and
             // the value is a whole number; otherwise the start page stays as it was.
@@ -309,7 +309,7 @@ namespace WordTools_2010
             // lists are built from these entries.
             filterList = value1.Split('|');
 
-            // This is the same conversion as in SetStartPageClosed, so either dialog can change
+            // This is the same conversion as in SetSelectFilterClosed, so either dialog can change
             // the start page passed to every other form.
             if (int.TryParse(value2, out int page)) startPage = page;
         }
@@ -586,7 +586,7 @@ namespace WordTools_2010
                 // The handler is attached before ShowDialog, which blocks. startPage is therefore
                 // updated by the time this click handler returns. The handler runs on every close,
                 // including cancel, and then leaves startPage as it was.
-                form.FormClosed += new FormClosedEventHandler(SetStartPageClosed);
+                form.FormClosed += new FormClosedEventHandler(SetSelectFilterClosed);
 
                 // 显示窗体
                 form.ShowDialog();

@@ -1157,10 +1157,6 @@ namespace WordTools_2010
             public Form LoadingForm { get; set; }
 
             public string Tip { get; set; }
-
-            public TaskResult()
-            {
-            }
         }
     }
 }
